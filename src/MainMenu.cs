@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.Advertisements;
-using DG.Tweening;     //=======For DOTweening
 
 public class MainMenu : MonoBehaviour {
 	
