@@ -836,7 +836,7 @@ public class GameController : MonoBehaviour
                     break;
             }
         }
-        else if(MiniMapLargeOn || Panel_DoorsAreOpenDialog.activeSelf)
+        else if(MiniMapLargeOn || Panel_DoorsAreOpenDialog2.activeSelf)
         {
             switch (n)
             {
