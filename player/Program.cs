@@ -36,7 +36,7 @@ public static class Program
         return 0;
     }
 
-    /// <summary>Starts the game as a launch does: fresh engine, preferences read from the file, menu scene loaded.</summary>
+    /// <summary>Starts the game as a launch does: fresh engine, preferences read from the file, the menu's first frame.</summary>
     public static void Boot(string prefsPath, int? seed)
     {
         EngineLoop.Reset();
@@ -45,7 +45,7 @@ public static class Program
         PlayerPrefs.FilePath = prefsPath;
         Scenes.Register();
         SceneManager.LoadScene(0);
-        EngineLoop.ApplyPendingLoad();
+        EngineLoop.Frame();
     }
 
     /// <summary>Runs one command line; see README.md.</summary>
