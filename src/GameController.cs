@@ -2272,7 +2272,7 @@ public class GameController : MonoBehaviour
                 temp1 = temp1 * -1;
             if(moveRef.speed > LocalWantedSpeed){
                 moveRef.ChangeSpeed((float)Math.Round(moveRef.speed - temp2, 1));
-            }else{
+            }else if(moveRef.speed < LocalWantedSpeed){
                 moveRef.ChangeSpeed((float)Math.Round(moveRef.speed + temp2, 1));
             }
             temp1 = moveRef.speed - LocalWantedSpeed;
