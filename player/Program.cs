@@ -67,6 +67,8 @@ public static class Program
         else if (command == "prefs")
             foreach (var pref in PlayerPrefs.All())
                 Console.WriteLine(pref.Key + " = " + Convert.ToString(pref.Value, CultureInfo.InvariantCulture));
+        else if (value == null && EngineLoop.Find(command)?.GetComponent<Button>() != null)
+            Press(EngineLoop.Find(command));
         else if (!Call(command, value))
             Console.WriteLine("Unknown command or object: " + line.Trim());
         EngineLoop.ApplyPendingLoad();
@@ -113,17 +115,27 @@ public static class Program
         return false;
     }
 
+    /// <summary>Taps the button of that scene object, when it is on screen and interactable.</summary>
+    private static void Press(GameObject go)
+    {
+        Button button = go.GetComponent<Button>();
+        if (go.activeInHierarchy && button.interactable)
+            button.onClick.Invoke();
+        else
+            Console.WriteLine("Not on screen to press: " + go.name);
+    }
+
     private static Slider FindSliderFor(string methodName)
     {
         return EngineLoop.SceneObjects.Select(go => go.GetComponent<Slider>())
             .FirstOrDefault(s => s != null && s.onValueChanged.Calls(methodName));
     }
 
-    /// <summary>Prints whether the object is active, where it is, its tag and layer, and each component's state.</summary>
+    /// <summary>Prints whether the object is active, where it is, its rotation, tag and layer, and each component's state.</summary>
     private static void Show(GameObject go)
     {
         Console.WriteLine(go.name + ": " + (go.activeSelf ? "active" : "inactive") + ", position " + go.transform.position +
-            ", tag " + go.tag + ", layer " + go.layer);
+            ", rotation " + go.transform.localRotation + ", tag " + go.tag + ", layer " + go.layer);
         foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform)))
             Console.WriteLine("  " + c.GetType().Name + ": " + c);
     }

@@ -92,6 +92,9 @@ public static class Scenes
         game.BGMusicAS.Play();
 
         SliderWiring(game);
+        // The reward dialog's OK button closes it; Open doors then pays.
+        game.Btn_OK_PanelOpenDoorsOK.transform.parent = game.Panel_DoorsAreOpenDialog2.transform;
+        game.Btn_OK_PanelOpenDoorsOK.GetComponent<Button>().onClick.AddListener(() => game.Panel_DoorsAreOpenDialog2.SetActive(false));
 
         PathManager loop = Path("Path3", true, new Vector3(0, 0, 0), new Vector3(450, 0, 0), new Vector3(500, 0, 0), new Vector3(500, 0, 300), new Vector3(0, 0, 300));
         loop.events = new Action[] { null, game.Event2 };

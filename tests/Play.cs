@@ -99,15 +99,63 @@ public sealed class Play : IDisposable
         return Enumerable.Range(0, 3).Select(i => (int.Parse(m.Groups[1 + 2 * i].Value), int.Parse(m.Groups[2 + 2 * i].Value))).ToArray();
     }
 
-    /// <summary>Drives at the given speed and brakes so that the train stands still inside the stop.</summary>
-    public void StopAt(int stop, float speed = 10)
+    /// <summary>How far along the closed track a point lies, from (0,0) towards +x.</summary>
+    public static float Along(Vector3 p)
     {
-        Do("ChangeSpeed " + speed);
-        Vector3 target = Get("TrainStop" + stop.ToString("00")).transform.position;
-        Until(() => Vector3.Distance(Get("Train").transform.position, target) < speed * 0.8f + 2);
+        if (p.z <= 0.01f)
+            return p.x;
+        if (p.x >= 499.99f)
+            return 500 + p.z;
+        if (p.z >= 299.99f)
+            return 1300 - p.x;
+        return 1600 - p.z;
+    }
+
+    /// <summary>
+    /// Drives on round the track and brakes so that the train stands wholly inside the stop, creeping
+    /// up to it when the first brake stops short. Ends with the doors dialog open when the stop is marked.
+    /// </summary>
+    public void StopAt(int stop)
+    {
+        Func<float> ahead = () => (stop * 100 - Along(Get("Train").transform.position) + 1600) % 1600;
+        Func<bool> stopped = () => Train.speed < 0.1f || Time.timeScale == 0;
+        Do("ChangeSpeed 30");
+        Until(() => ahead() < 60, 200);
         Do("Btn_Break_Pressed");
-        Until(() => Train.speed < 1, 10);
+        Until(stopped, 10);
+        while (ahead() > 15 && ahead() < 800 && Time.timeScale > 0)
+        {
+            Do("ChangeSpeed 6");
+            Until(() => ahead() < 5 || Time.timeScale == 0, 30);
+            Do("Btn_Break_Pressed");
+            Until(stopped, 10);
+        }
         Wait(1);
+    }
+
+    /// <summary>
+    /// A seed under which the draws fit: seeded just before the doors open, the first draws give the
+    /// destination (1 to 15), the mission type (1 to 8, where 5 and 6 count as 1 and 7 and 8 as 2)
+    /// and that type's limit (1 to 3).
+    /// </summary>
+    public static int SeedFor(Func<System.Random, bool> fits)
+    {
+        int seed = 0;
+        while (!fits(new System.Random(seed)))
+            seed++;
+        return seed;
+    }
+
+    public static int Type(int draw)
+    {
+        return draw == 5 || draw == 6 ? 1 : draw == 7 || draw == 8 ? 2 : draw;
+    }
+
+    /// <summary>Opens the doors with the random draws seeded first.</summary>
+    public void OpenDoors(int seed)
+    {
+        UnityEngine.Random.InitState(seed);
+        Do("Btn_OpenDoors_Pressed");
     }
 
     public void Dispose()
