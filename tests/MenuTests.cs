@@ -115,33 +115,22 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_BuyingATrainTakesItsPriceAndSpeaks()
-    {
-        using (Play play = new Play(1, null, "float MyMoney 600"))
-        {
-            play.Do("Btn_TrainSelection_Pressed", "wait 3", "Btn_NextTrain_Pressed", "Btn_TrainBuy_Pressed");
-            Assert.Equal(1, PlayerPrefs.GetInt("Train2"));
-            Assert.Equal(100f, PlayerPrefs.GetFloat("MyMoney"));
-            Assert.Equal("$100.00", play.Text("TopPanel1_MyMoneyTxt"));
-            Assert.Equal("$100.00", play.Text("TopPanel2_MyMoneyTxt"));
-            Assert.False(play.Active("Btn_BuyTrain") || play.Active("RPanelFULLCover"));
-            Assert.Contains("Spoken: Congratulations you have purchased a new train.", play.Output);
-            play.Do("Btn_NextTrain_Pressed", "Btn_TrainBuy_Pressed");
-            Assert.Equal(0, PlayerPrefs.GetInt("Train3"));
-            Assert.Equal(100f, PlayerPrefs.GetFloat("MyMoney"));
-            Assert.Contains("Spoken: You need more money to buy this train.", play.Output);
-        }
-    }
-
-    [Fact]
-    public void M5_MoneyMustBeStrictlyOverThePrice()
+    public void M5_BuyingATrainNeedsMoneyStrictlyOverItsPriceAndTakesIt()
     {
         using (Play play = new Play(1, null, "float MyMoney 500"))
         {
             play.Do("Btn_TrainSelection_Pressed", "wait 3", "Btn_NextTrain_Pressed", "Btn_TrainBuy_Pressed");
             Assert.Equal(0, PlayerPrefs.GetInt("Train2"));
             Assert.Equal(500f, PlayerPrefs.GetFloat("MyMoney"));
-            Assert.Contains("You need more money to buy this train.", play.Output);
+            Assert.Contains("Spoken: You need more money to buy this train.", play.Output);
+            PlayerPrefs.SetFloat("MyMoney", 600);
+            play.Do("Btn_TrainBuy_Pressed");
+            Assert.Equal(1, PlayerPrefs.GetInt("Train2"));
+            Assert.Equal(100f, PlayerPrefs.GetFloat("MyMoney"));
+            Assert.Equal("$100.00", play.Text("TopPanel1_MyMoneyTxt"));
+            Assert.Equal("$100.00", play.Text("TopPanel2_MyMoneyTxt"));
+            Assert.False(play.Active("Btn_BuyTrain") || play.Active("RPanelFULLCover"));
+            Assert.Contains("Spoken: Congratulations you have purchased a new train.", play.Output);
         }
     }
 

@@ -158,9 +158,11 @@ public sealed class Play : IDisposable
         Do("Btn_OpenDoors_Pressed");
     }
 
+    /// <summary>Ends the launch; a script that threw (the engine prints it and goes on) fails the test.</summary>
     public void Dispose()
     {
         Console.SetOut(console);
         File.Delete(PrefsPath);
+        Assert.DoesNotContain("Exception:", Output);
     }
 }

@@ -60,11 +60,6 @@ namespace UnityEngine
             bools[name] = value;
         }
 
-        public bool GetBool(string name)
-        {
-            return bools.TryGetValue(name, out bool value) && value;
-        }
-
         public override string ToString()
         {
             return "enabled " + enabled + ", controller " + (runtimeAnimatorController == null ? "none" : runtimeAnimatorController.name) +

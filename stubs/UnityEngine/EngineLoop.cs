@@ -101,11 +101,6 @@ namespace UnityEngine
             return Objects.FirstOrDefault(go => go.name == name);
         }
 
-        public static T FindScript<T>() where T : MonoBehaviour
-        {
-            return Objects.SelectMany(go => go.GetComponents<T>()).FirstOrDefault();
-        }
-
         /// <summary>All scripts of the loaded scene.</summary>
         public static IEnumerable<MonoBehaviour> Scripts()
         {
