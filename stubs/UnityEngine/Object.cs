@@ -15,7 +15,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            GameObject clone = ((GameObject)(Object)original).Clone(parent);
+            GameObject source = (GameObject)(Object)original;
+            GameObject clone = source.Clone(parent, source.name + "(Clone)");
             return (T)(Object)clone;
         }
 
@@ -116,9 +117,10 @@ namespace UnityEngine
             return components.OfType<T>().ToArray();
         }
 
-        internal GameObject Clone(Transform parent)
+        /// <summary>Copies the object with its components and children; as in Unity only the top one is renamed.</summary>
+        internal GameObject Clone(Transform parent, string cloneName)
         {
-            GameObject clone = new GameObject(name + "(Clone)");
+            GameObject clone = new GameObject(cloneName);
             clone.tag = tag;
             clone.layer = layer;
             clone.active = active;
@@ -136,7 +138,7 @@ namespace UnityEngine
             }
             clone.transform.parent = parent;
             foreach (Transform child in transform.children)
-                child.gameObject.Clone(clone.transform);
+                child.gameObject.Clone(clone.transform, child.gameObject.name);
             return clone;
         }
 
