@@ -55,6 +55,21 @@ public static class Program
         if (words.Length == 0)
             return;
         string command = words[0], value = words.Length > 1 ? words[1] : null;
+        try
+        {
+            Dispatch(command, value, line);
+        }
+        catch (Exception e)
+        {
+            // As in Unity, a script that throws is reported and the game goes on.
+            Exception cause = (e as TargetInvocationException)?.InnerException ?? e;
+            Console.WriteLine("Exception: " + cause.GetType().Name + ": " + cause.Message);
+        }
+        EngineLoop.ApplyPendingLoad();
+    }
+
+    private static void Dispatch(string command, string value, string line)
+    {
         if (command == "wait" && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
             EngineLoop.Run(seconds);
         else if (command == "key" && Enum.TryParse(value, out KeyCode key))
@@ -71,7 +86,6 @@ public static class Program
             Press(EngineLoop.Find(command));
         else if (!Call(command, value))
             Console.WriteLine("Unknown command or object: " + line.Trim());
-        EngineLoop.ApplyPendingLoad();
     }
 
     /// <summary>
@@ -99,17 +113,10 @@ public static class Program
                 }
             }
             Slider slider = FindSliderFor(name);
-            try
-            {
-                if (slider != null)
-                    slider.value = Convert.ToSingle(arguments[0]);
-                else
-                    method.Invoke(script, arguments);
-            }
-            catch (TargetInvocationException e)
-            {
-                Console.WriteLine("Exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
-            }
+            if (slider != null)
+                slider.value = Convert.ToSingle(arguments[0]);
+            else
+                method.Invoke(script, arguments);
             return true;
         }
         return false;
