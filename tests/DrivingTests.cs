@@ -248,6 +248,24 @@ public class DrivingTests
         }
     }
 
+    [Fact]
+    public void G5_WhileTheRewardDialogIsOpenPromptsAreSpokenWithoutTheirPanel()
+    {
+        using (Play play = new Play(1, null, "int FirstTimePlay 2"))
+        {
+            play.Drive();
+            int pickup = play.Pickups()[0].Stop;
+            play.StopAt(pickup);
+            play.OpenDoors(Play.SeedFor(r => r.Next(1, 16) == pickup + 1 && Play.Type(r.Next(1, 9)) == 1));
+            play.StopAt(pickup + 1);
+            int before = Count(play.Output, "Spoken: Time is ticking. Hurry up!");
+            play.Wait(6);
+            Assert.True(play.Active("Panel_DoorsAreOpenDialog2"));
+            Assert.Equal(before + 1, Count(play.Output, "Spoken: Time is ticking. Hurry up!"));
+            Assert.False(play.Active("Panel_AllPopups14"));
+        }
+    }
+
     [Theory]
     [InlineData(1)]
     [InlineData(2)]
