@@ -42,11 +42,7 @@ namespace UnityEngine
         /// <summary>Clears every scene object, routine and held key, and sets time back to its start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in Objects)
-                go.destroyed = true;
-            Objects.Clear();
-            Routines.Clear();
-            Touching.Clear();
+            Unload();
             HeldKeys.Clear();
             Scenes.Clear();
             pendingScene = null;
@@ -75,11 +71,7 @@ namespace UnityEngine
                 return;
             int index = pendingScene.Value;
             pendingScene = null;
-            foreach (GameObject go in Objects)
-                go.destroyed = true;
-            Objects.Clear();
-            Routines.Clear();
-            Touching.Clear();
+            Unload();
             SceneName = Scenes[index].Name;
             Scenes[index].Build();
             Console.WriteLine("Scene loaded: " + index + " " + SceneName);
@@ -95,6 +87,16 @@ namespace UnityEngine
         }
 
         public static IReadOnlyList<GameObject> SceneObjects { get { return Objects; } }
+
+        /// <summary>The loaded scene's objects go, with their routines and touching colliders.</summary>
+        private static void Unload()
+        {
+            foreach (GameObject go in Objects)
+                go.destroyed = true;
+            Objects.Clear();
+            Routines.Clear();
+            Touching.Clear();
+        }
 
         public static GameObject Find(string name)
         {
@@ -219,12 +221,13 @@ namespace UnityEngine
         {
             List<BoxCollider> colliders = Objects.Where(go => go.activeInHierarchy)
                 .SelectMany(go => go.GetComponents<BoxCollider>()).ToList();
+            bool[] rigid = colliders.Select(c => c.GetComponent<Rigidbody>() != null).ToArray();
             HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     BoxCollider a = colliders[i], b = colliders[j];
-                    if ((a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null) && a.bounds.Intersects(b.bounds))
+                    if ((rigid[i] || rigid[j]) && a.bounds.Intersects(b.bounds))
                         now.Add((a, b));
                 }
             foreach (var pair in now)
