@@ -154,9 +154,8 @@ public class MainMenu : MonoBehaviour {
 		RPanel2ImgCountTxt.text = RPanel2ImgCount.ToString();//New for testing==========
 		RPanel3ImgCountTxt.text = RPanel3ImgCount.ToString();//New for testing==========
 		
-		// GetKey is true on every frame the key is held, so the sound and animator calls repeat
-		// each frame.
-		if(Input.GetKey(KeyCode.Escape)){
+		// GetKeyDown is true only on the frame the key goes down, so a held key opens the panel once.
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			ButtonClickAS.Play();
 			QuitPanel.SetActive(true);
 			MMQuitBtnAnimator.SetBool("QuitBtnRTL", true);
@@ -224,10 +223,15 @@ public class MainMenu : MonoBehaviour {
 	
 	//=========3.MENU 2===========
 	public void Btn_TrainSelection_Pressed(){
-		// Train 1 is shown first each time, matching TrainSelected as it stands.
+		// The selected train is shown, as TrainSelected stands.
 		BigToSmallAnimator.SetBool("BigToSmallBool", true);
 		BigToSmallAnimator.SetBool("SmallToBigBool", false);
-		Train1.SetActive(true);
+		if(TrainSelected == 1)
+			Train1.SetActive(true);
+		else if(TrainSelected == 2)
+			Train2.SetActive(true);
+		else
+			Train3.SetActive(true);
 		StartCoroutine(Btn_TrainSelection_PressedCO());
 	}
 	
@@ -391,8 +395,13 @@ public class MainMenu : MonoBehaviour {
 		TrainSelectionCam.SetActive(true);
 		TrainSelectionCam.GetComponent<Animator>().enabled = true;
 		StartCoroutine(Btn_LevelSelection_Back_PressedCO());
-		// Train 1 is shown again on return, whatever train was selected before.
-		Train1.SetActive(true);
+		// The selected train is shown again on return.
+		if(TrainSelected == 1)
+			Train1.SetActive(true);
+		else if(TrainSelected == 2)
+			Train2.SetActive(true);
+		else
+			Train3.SetActive(true);
 		
 		OverAllPanelAnimator.SetBool("Panel1_Forward", false);
 		OverAllPanelAnimator.SetBool("Panel2_Forward", false);

@@ -106,8 +106,10 @@ public class MenuTests
             play.Do("Btn_NextTrain_Pressed");
             Assert.Equal("$1500.00", play.Text("TrainPriceTxt"));
             Assert.False(play.Get("Btns_TrainSelection1").GetComponent<Button>().interactable);
-            play.Do("Btn_PreviousTrain_Pressed", "Btn_PreviousTrain_Pressed");
-            Assert.True(play.Active("Train1"));
+            play.Do("Btn_TrainSelection_Back_Pressed", "wait 3", "Btn_TrainSelection_Pressed");
+            Assert.True(play.Active("Train3") && !play.Active("Train1"));
+            play.Do("wait 3", "Btn_PreviousTrain_Pressed", "Btn_PreviousTrain_Pressed");
+            Assert.True(play.Active("Train1") && !play.Active("Train2") && !play.Active("Train3"));
             Assert.False(play.Active("Btn_BuyTrain") || play.Active("RPanelFULLCover"));
             play.Do("Btn_TrainSelection_Back_Pressed", "wait 0.8");
             Assert.True(play.Active("Btn_TrainSelection"));
@@ -199,14 +201,14 @@ public class MenuTests
     {
         using (Play play = new Play(1, null, "int Train2 1"))
         {
-            play.Do("Btn_TrainSelection_Pressed", "wait 3", "Btn_LevelSelection_Pressed", "wait 0.6");
+            play.Do("Btn_TrainSelection_Pressed", "wait 3", "Btn_NextTrain_Pressed", "Btn_LevelSelection_Pressed", "wait 0.6");
             Assert.True(play.Active("AllLocationsCover"));
             play.Do("Btn_LocationNext_Pressed", "wait 1.1");
             Assert.True(play.Active("LocationImg1") && !play.Active("LocationImg0"));
             play.Do("Btn_LocationPrevious_Pressed", "Btn_LocationNext_Pressed", "wait 1.1", "Btn_LevelSelection_Back_Pressed", "wait 1.1");
             Assert.False(play.Active("AllLocationsCover"));
-            Assert.True(play.Active("TrainSelectionCam") && play.Active("Train1"));
-            play.Do("Btn_NextTrain_Pressed", "Btn_LevelSelection_Pressed", "wait 2", "Btn_LocationNext_Pressed", "Btn_PlayGame_Pressed");
+            Assert.True(play.Active("TrainSelectionCam") && play.Active("Train2") && !play.Active("Train1"));
+            play.Do("Btn_LevelSelection_Pressed", "wait 2", "Btn_LocationNext_Pressed", "Btn_PlayGame_Pressed");
             Assert.Contains("Scene loaded: 1 Driving", play.Output);
             Assert.Equal(2, PlayerPrefs.GetInt("LocationNumber"));
             Assert.Equal(2, PlayerPrefs.GetInt("SelectedTrain"));
