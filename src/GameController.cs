@@ -667,7 +667,7 @@ public class GameController : MonoBehaviour
         if (TrainCollided)
             moveRef.ChangeSpeed(0);
         // This mirrors Btn_Pause_Pressed but skips the ad.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKey(KeyCode.Escape) && !Panel_Pause.activeSelf)
         {
             PanelDisplayAS.Play();
             GGRightPanelAnimator.SetBool("GGRightPanelOut", true);
@@ -720,7 +720,7 @@ public class GameController : MonoBehaviour
                     yield return new WaitForSeconds(2);
                     PanelDisplayAS.Play();
                     Panel_AllPopups[1].SetActive(true);
-                    EasyTTSUtil.SpeechAdd("Drop the passengers to station number " + WantedTrainStop, 0.7f, 0.5f, VoiceVol);
+                    EasyTTSUtil.SpeechAdd("Drop the passengers to station number " + WantedTrainStop, VoiceVol, Rate, Pitch);
                     yield return new WaitForSeconds(3);
                     Panel_AllPopups[1].SetActive(false);
                     break;
@@ -740,7 +740,7 @@ public class GameController : MonoBehaviour
                     yield return new WaitForSeconds(2);
                     PanelDisplayAS.Play();
                     Panel_AllPopups[3].SetActive(true);
-                    EasyTTSUtil.SpeechAdd("You have patients on your train. Drop them to station number " + WantedTrainStop, 0.7f, 0.5f, VoiceVol);
+                    EasyTTSUtil.SpeechAdd("You have patients on your train. Drop them to station number " + WantedTrainStop, VoiceVol, Rate, Pitch);
                     yield return new WaitForSeconds(3);
                     Panel_AllPopups[3].SetActive(false);
                     break;
@@ -854,7 +854,7 @@ public class GameController : MonoBehaviour
                     if (str == "wait")
                         yield return new WaitForSeconds(13);
                     yield return new WaitForSeconds(2);
-                    EasyTTSUtil.SpeechAdd("Drop the passengers to station number " + WantedTrainStop, 0.7f, 0.5f, VoiceVol);
+                    EasyTTSUtil.SpeechAdd("Drop the passengers to station number " + WantedTrainStop, VoiceVol, Rate, Pitch);
                     break;
                 case 2:
                     if (str == "wait")
@@ -866,7 +866,7 @@ public class GameController : MonoBehaviour
                     if (str == "wait")
                         yield return new WaitForSeconds(13);
                     yield return new WaitForSeconds(2);
-                    EasyTTSUtil.SpeechAdd("You have patients on your train. Drop them to station number " + WantedTrainStop, 0.7f, 0.5f, VoiceVol);
+                    EasyTTSUtil.SpeechAdd("You have patients on your train. Drop them to station number " + WantedTrainStop, VoiceVol, Rate, Pitch);
                     break;
                 case 4:
                     if (str == "wait")
@@ -1612,9 +1612,9 @@ public class GameController : MonoBehaviour
                 // All fifteen stops are cleared before the three new pickups are marked, so the
                 // finished destination loses its highlight. Stop arrays are indexed 1 to 15, and
                 // index 0 is not a stop.
-                Material mat1 = TrainStopsMats[0];
                 for (int i = 1; i < 16; i++)
                 {
+                    Material mat1 = TrainStopsMats[0];
                     TrainStops[i].GetComponent<Renderer>().material = mat1;
                     mat1 = TrainStopsMats2D[0];
                     TrainStops2D[i].GetComponent<Renderer>().material = mat1;
@@ -1635,6 +1635,7 @@ public class GameController : MonoBehaviour
 
                 Mission3HealthImg.fillAmount = 0;
                 Mission2FuelImg.fillAmount = 0;
+                DistanceTravelled = 0;
                 EasyTTSUtil.SpeechAdd("Mission successful. Well done!", VoiceVol, Rate, Pitch);
                 // FirstTimePlay counts successful missions. The values 0 and 1 mean the tutorial,
                 // and 2 or more means normal play.
@@ -1835,19 +1836,23 @@ public class GameController : MonoBehaviour
             PassengersOnStops[2] = UnityEngine.Random.Range(1, 6);
             Debug.Log("Stops: " + WantedTrainStops[0] + "(" + PassengersOnStops[0] + "), " + WantedTrainStops[1] + "(" + PassengersOnStops[1] + "), " + WantedTrainStops[2] + "(" + PassengersOnStops[2] + ")");
 
-            // The old destination loses its highlight before the new pickups are marked.
-            Material mat1 = TrainStopsMats[0];
-            TrainStops[WantedTrainStop].GetComponent<Renderer>().material = mat1;
-            mat1 = TrainStopsMats2D[0];
-            TrainStops2D[WantedTrainStop].GetComponent<Renderer>().material = mat1;
-            TrainStops2D[WantedTrainStop].gameObject.layer = 16;
-            TrainStops2D[WantedTrainStop].GetComponent<Animator>().runtimeAnimatorController = null;
-            TrainStops_BuiltinMiniMap[WantedTrainStop].GetComponent<bl_MiniMapItem>().Size = 0;
-            TrainStops_BuiltinMiniMap[WantedTrainStop].GetComponent<bl_MiniMapItem>().OffScreen = false;
-            TrainStops_BuiltinMiniMap[WantedTrainStop].GetComponent<bl_MiniMapItem>().OffScreenSize = 0;
-            TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().Size = 0;
-            TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().OffScreen = false;
-            TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().OffScreenSize = 0;
+            // Every destination loses its highlight before the new pickups are marked: the old
+            // one, or all fifteen once the engine has failed.
+            for (int i = 1; i < 16; i++)
+            {
+                Material mat1 = TrainStopsMats[0];
+                TrainStops[i].GetComponent<Renderer>().material = mat1;
+                mat1 = TrainStopsMats2D[0];
+                TrainStops2D[i].GetComponent<Renderer>().material = mat1;
+                TrainStops2D[i].gameObject.layer = 16;
+                TrainStops2D[i].GetComponent<Animator>().runtimeAnimatorController = null;
+                TrainStops_BuiltinMiniMap[i].GetComponent<bl_MiniMapItem>().Size = 0;
+                TrainStops_BuiltinMiniMap[i].GetComponent<bl_MiniMapItem>().OffScreen = false;
+                TrainStops_BuiltinMiniMap[i].GetComponent<bl_MiniMapItem>().OffScreenSize = 0;
+                TrainStops_BuiltinMiniMap2[i].GetComponent<bl_MiniMapItem>().Size = 0;
+                TrainStops_BuiltinMiniMap2[i].GetComponent<bl_MiniMapItem>().OffScreen = false;
+                TrainStops_BuiltinMiniMap2[i].GetComponent<bl_MiniMapItem>().OffScreenSize = 0;
+            }
             for (int t = 0; t < 3; t++)
             {
                 Material mat3 = TrainStopsMats[1];
@@ -1989,12 +1994,14 @@ public class GameController : MonoBehaviour
                     for (int i = 0; i < 3; i++)
                         HeadLights[i].SetActive(false);
                     HeadLightsBool = !HeadLightsBool;
+                    Btn_HeadLights.GetComponent<Image>().overrideSprite = Btn_HeadLightsSprite[0];
                 }
                 else
                 {
                     for (int i = 0; i < 3; i++)
                         HeadLights[i].SetActive(true);
                     HeadLightsBool = !HeadLightsBool;
+                    Btn_HeadLights.GetComponent<Image>().overrideSprite = Btn_HeadLightsSprite[1];
                 }
             }
         }
@@ -2007,12 +2014,14 @@ public class GameController : MonoBehaviour
                     for (int i = 0; i < 3; i++)
                         HeadLights[i].SetActive(false);
                     HeadLightsBool = !HeadLightsBool;
+                    Btn_HeadLights.GetComponent<Image>().overrideSprite = Btn_HeadLightsSprite[0];
                 }
                 else
                 {
                     for (int i = 0; i < 3; i++)
                         HeadLights[i].SetActive(true);
                     HeadLightsBool = !HeadLightsBool;
+                    Btn_HeadLights.GetComponent<Image>().overrideSprite = Btn_HeadLightsSprite[1];
                 }
             }
         }
@@ -3914,6 +3923,8 @@ public class GameController : MonoBehaviour
     {
         // The engine fails 10 to 19 s after the start, since integer Random.Range excludes 20.
         yield return new WaitForSeconds(UnityEngine.Random.Range(10, 20));
+        if (CurrentMissionType != 4)
+            yield break;
         MissionPanels[0].SetActive(false);
         MissionPanels[1].SetActive(false);
         MissionPanels[4].SetActive(true);
@@ -3931,9 +3942,9 @@ public class GameController : MonoBehaviour
             EmergencyStopCountDownTimer = 50;
         // All fifteen stops become destinations, because OnTriggerStay accepts any stop once the
         // engine has failed.
-        Material mat2 = TrainStopsMats[2];
         for (int i = 1; i < 16; i++)
         {
+            Material mat2 = TrainStopsMats[2];
             TrainStops[i].GetComponent<Renderer>().material = mat2;
             mat2 = TrainStopsMats2D[2];
             TrainStops2D[i].GetComponent<Renderer>().material = mat2;
@@ -4008,9 +4019,9 @@ public class GameController : MonoBehaviour
         TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().Size = 0;
         TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().OffScreen = false;
         TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().OffScreenSize = 0;
-        Material mat3 = TrainStopsMats[0];
         for (int i = 1; i < 16; i++)
         {
+            Material mat3 = TrainStopsMats[0];
             TrainStops[i].GetComponent<Renderer>().material = mat3;
             mat3 = TrainStopsMats2D[0];
             TrainStops2D[i].GetComponent<Renderer>().material = mat3;

@@ -13,6 +13,14 @@ public class DrivingTests
         return Regex.Matches(text, Regex.Escape(part)).Count;
     }
 
+    /// <summary>The round's three pickups are marked on their 3D stops and every other stop is plain.</summary>
+    private static void AssertOnlyPickupsMarked(Play play)
+    {
+        var pickups = play.Pickups();
+        for (int stop = 1; stop < 16; stop++)
+            Assert.Equal(pickups.Any(p => p.Stop == stop) ? "TrainStopsMats1" : "TrainStopsMats0", play.Material("TrainStop" + stop.ToString("00")));
+    }
+
     [Fact]
     public void G1_ARoundShowsTheTrainSetsItsTopSpeedAndMarksThreePickups()
     {
@@ -243,8 +251,8 @@ public class DrivingTests
             play.Wait(0.1f);
             Assert.True(play.Active("Panel_AllPopups5"));
             Assert.True(play.Active("MissionPanels0"));
-            foreach (var (stop, count) in play.Pickups())
-                Assert.Equal("TrainStopsMats1", play.Material("TrainStop" + stop.ToString("00")));
+            Assert.Equal("0", play.Text("DistanceTravelledTxt"));
+            AssertOnlyPickupsMarked(play);
         }
     }
 
@@ -315,20 +323,24 @@ public class DrivingTests
             Assert.Equal("NOT_HAVING_PASSENGERS", GameController.GAME_State);
             Assert.Equal("0", play.Text("PassengersTxt"));
             Assert.Equal(2, Count(play.Output, "Debug.Log: Stops:"));
+            AssertOnlyPickupsMarked(play);
             play.Wait(1);
             Assert.Contains("Ad shown: AdMob interstitial", play.Output);
         }
     }
 
-    [Fact]
-    public void G7_LeavingAMissionDropsThePassengersWithoutPenalty()
+    [Theory]
+    [InlineData(0)]
+    [InlineData(25)]
+    public void G7_LeavingAMissionDropsThePassengersWithoutPenalty(float secondsBeforeLeaving)
     {
         using (Play play = new Play(1, null, "int FirstTimePlay 2", "float DriverReputation 0.5"))
         {
             play.Drive();
             play.StopAt(play.Pickups()[0].Stop);
-            int destination = 0;
-            play.OpenDoors(Play.SeedFor(r => (destination = r.Next(1, 16)) > 5 && Play.Type(r.Next(1, 9)) == 1));
+            play.OpenDoors(Play.SeedFor(r => r.Next(1, 16) > 5 && Play.Type(r.Next(1, 9)) == 4));
+            play.Wait(secondsBeforeLeaving);
+            Assert.Equal(secondsBeforeLeaving > 0, play.Active("MissionPanels4"));
             play.Do("Btn_LeaveMission_Pressed");
             Assert.True(play.Active("Panel_LeaveMissionDialog"));
             Assert.Equal(0, Time.timeScale);
@@ -340,14 +352,14 @@ public class DrivingTests
             Assert.Equal("NOT_HAVING_PASSENGERS", GameController.GAME_State);
             Assert.Equal("0", play.Text("PassengersTxt"));
             Assert.Equal(0.5f, PlayerPrefs.GetFloat("DriverReputation"));
-            Assert.True(play.Active("MissionPanels0") && !play.Active("MissionPanels1"));
-            var pickups = play.Pickups();
-            if (!pickups.Any(p => p.Stop == destination))
-                Assert.Equal("TrainStopsMats0", play.Material("TrainStop" + destination.ToString("00")));
-            foreach (var (stop, count) in pickups)
-                Assert.Equal("TrainStopsMats1", play.Material("TrainStop" + stop.ToString("00")));
+            Assert.True(play.Active("MissionPanels0") && !play.Active("MissionPanels1") && !play.Active("MissionPanels4"));
+            AssertOnlyPickupsMarked(play);
+            int damaged = Count(play.Output, "Train engine is damaged.");
             play.Wait(200);
             Assert.DoesNotContain("Mission failed", play.Output);
+            Assert.Equal(damaged, Count(play.Output, "Train engine is damaged."));
+            Assert.False(play.Active("MissionPanels4"));
+            AssertOnlyPickupsMarked(play);
         }
     }
 
@@ -364,10 +376,12 @@ public class DrivingTests
             Assert.Equal(1, Time.timeScale);
             play.Wait(0.1f);
             Assert.Equal(0, Time.timeScale);
-            play.Do("Btn_Resume_Pressed");
+            play.Do("key Escape", "Btn_Resume_Pressed");
             Assert.Equal(1, Time.timeScale);
             play.Wait(0.6f);
             Assert.False(play.Active("Panel_Pause"));
+            play.Wait(0.5f);
+            Assert.Equal(1, Time.timeScale);
             play.Do("key Escape", "wait 1");
             Assert.True(play.Active("Panel_Pause"));
             Assert.Equal(0, Time.timeScale);
