@@ -36,6 +36,8 @@ public class Credits_SampleScript : MonoBehaviour
     }
     public void Btn_Credits_Appear()
     {
+        // Only one panel is kept open, so the stored one is the one that its button closes.
+        Destroy(Panel_Credits_TempGO);
         Panel_Credits_TempGO = Instantiate(Panel_Credits, ParentUIElement.transform, false) as GameObject;
         // The panel prefab's first child must hold the close Button.
         Panel_Credits_TempGO.transform.GetChild(0).GetComponent<Button>().onClick.AddListener(() => { Btn_Credits_Disappear(); });

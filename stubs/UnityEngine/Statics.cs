@@ -29,6 +29,12 @@ namespace UnityEngine
         {
             return EngineLoop.HeldKeys.Contains(key);
         }
+
+        /// <summary>A key is held for one frame only (EngineLoop.HoldKey), so it goes down on that frame.</summary>
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return EngineLoop.HeldKeys.Contains(key);
+        }
     }
 
     public static class Debug
