@@ -226,13 +226,17 @@ public class MainMenu : MonoBehaviour {
 		// The selected train is shown, as TrainSelected stands.
 		BigToSmallAnimator.SetBool("BigToSmallBool", true);
 		BigToSmallAnimator.SetBool("SmallToBigBool", false);
+		ShowSelectedTrain();
+		StartCoroutine(Btn_TrainSelection_PressedCO());
+	}
+	
+	void ShowSelectedTrain(){
 		if(TrainSelected == 1)
 			Train1.SetActive(true);
 		else if(TrainSelected == 2)
 			Train2.SetActive(true);
 		else
 			Train3.SetActive(true);
-		StartCoroutine(Btn_TrainSelection_PressedCO());
 	}
 	
 	/// <summary>
@@ -396,12 +400,7 @@ public class MainMenu : MonoBehaviour {
 		TrainSelectionCam.GetComponent<Animator>().enabled = true;
 		StartCoroutine(Btn_LevelSelection_Back_PressedCO());
 		// The selected train is shown again on return.
-		if(TrainSelected == 1)
-			Train1.SetActive(true);
-		else if(TrainSelected == 2)
-			Train2.SetActive(true);
-		else
-			Train3.SetActive(true);
+		ShowSelectedTrain();
 		
 		OverAllPanelAnimator.SetBool("Panel1_Forward", false);
 		OverAllPanelAnimator.SetBool("Panel2_Forward", false);
