@@ -2399,7 +2399,6 @@ public class GameController : MonoBehaviour
 
     public void Event2()
     {
-        string a = moveRef.pathContainer.name;
         // This is set before the accuracy check, so it is set even when the switch is refused.
         moveRef.moveToPath = true;
         // The accuracy upgrade limits switching. At level 1 the junction is ignored above 70% of
@@ -2552,7 +2551,6 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void Event3()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2643,7 +2641,6 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void Event4()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2714,7 +2711,6 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void Event5()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2758,7 +2754,6 @@ public class GameController : MonoBehaviour
 
     public void Event6()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2786,7 +2781,6 @@ public class GameController : MonoBehaviour
 
     public void Event7()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2818,7 +2812,6 @@ public class GameController : MonoBehaviour
 
     public void Event8()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2846,7 +2839,6 @@ public class GameController : MonoBehaviour
 
     public void Event9()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2886,7 +2878,6 @@ public class GameController : MonoBehaviour
 
     public void Event10()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2906,7 +2897,6 @@ public class GameController : MonoBehaviour
 
     public void Event11()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2926,7 +2916,6 @@ public class GameController : MonoBehaviour
 
     public void Event12()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2954,7 +2943,6 @@ public class GameController : MonoBehaviour
 
     public void Event13()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -2986,7 +2974,6 @@ public class GameController : MonoBehaviour
 
     public void Event14()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3006,7 +2993,6 @@ public class GameController : MonoBehaviour
 
     public void Event15()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3046,7 +3032,6 @@ public class GameController : MonoBehaviour
 
     public void Event16()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3082,7 +3067,6 @@ public class GameController : MonoBehaviour
 
     public void Event17()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3126,7 +3110,6 @@ public class GameController : MonoBehaviour
 
     public void Event18()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3188,7 +3171,6 @@ public class GameController : MonoBehaviour
 
     public void Event19()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3230,7 +3212,6 @@ public class GameController : MonoBehaviour
 
     public void Event20()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3280,7 +3261,6 @@ public class GameController : MonoBehaviour
 
     public void Event21()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3316,7 +3296,6 @@ public class GameController : MonoBehaviour
 
     public void Event22()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3354,7 +3333,6 @@ public class GameController : MonoBehaviour
 
     public void Event23()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3386,7 +3364,6 @@ public class GameController : MonoBehaviour
 
     public void Event24()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3426,7 +3403,6 @@ public class GameController : MonoBehaviour
 
     public void Event25()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3454,7 +3430,6 @@ public class GameController : MonoBehaviour
 
     public void Event26()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3474,7 +3449,6 @@ public class GameController : MonoBehaviour
 
     public void Event27()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3522,7 +3496,6 @@ public class GameController : MonoBehaviour
 
     public void Event35()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3546,7 +3519,6 @@ public class GameController : MonoBehaviour
 
     public void Event37()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3580,7 +3552,6 @@ public class GameController : MonoBehaviour
 
     public void Event41()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
@@ -3604,7 +3575,6 @@ public class GameController : MonoBehaviour
 
     public void Event43()
     {
-        string a = moveRef.pathContainer.name;
         moveRef.moveToPath = true;
         if (AccuracyAmount == 1 && moveRef.speed > SliderV.GetComponent<Slider>().maxValue / 100 * 70)
         { }
