@@ -451,10 +451,8 @@ public class GameController : MonoBehaviour
         {
             if (GAME_State == "NOT_HAVING_PASSENGERS")
             {
-                Material mat1 = TrainStopsMats[1];
-                TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = mat1;
-                mat1 = TrainStopsMats2D[1];
-                TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = mat1;
+                TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats[1];
+                TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats2D[1];
                 // Layer 17 places the stop under the large map's source/destination toggle.
                 TrainStops2D[WantedTrainStops[t]].gameObject.layer = 17;
                 TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().Size = 15;
@@ -1411,10 +1409,8 @@ public class GameController : MonoBehaviour
                 // TrainStops_BuiltinMiniMap2.
                 for (int t = 0; t < 3; t++)
                 {
-                    Material mat1 = TrainStopsMats[0];
-                    TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = mat1;
-                    mat1 = TrainStopsMats2D[0];
-                    TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = mat1;
+                    TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats[0];
+                    TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats2D[0];
                     TrainStops2D[WantedTrainStops[t]].gameObject.layer = 16;
                     TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().Size = 0;
                     TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().OffScreen = false;
@@ -1425,10 +1421,8 @@ public class GameController : MonoBehaviour
                     TrainStops2D[WantedTrainStops[t]].GetComponent<Animator>().runtimeAnimatorController = null;
                     TrainStopsPassengersNumber[WantedTrainStops[t]].SetActive(false);
                 }
-                Material mat2 = TrainStopsMats[2];
-                TrainStops[WantedTrainStop].GetComponent<Renderer>().material = mat2;
-                mat2 = TrainStopsMats2D[2];
-                TrainStops2D[WantedTrainStop].GetComponent<Renderer>().material = mat2;
+                TrainStops[WantedTrainStop].GetComponent<Renderer>().material = TrainStopsMats[2];
+                TrainStops2D[WantedTrainStop].GetComponent<Renderer>().material = TrainStopsMats2D[2];
                 TrainStops2D[WantedTrainStop].gameObject.layer = 17;
                 TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().Size = 15;
                 TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().OffScreen = true;
@@ -1614,10 +1608,8 @@ public class GameController : MonoBehaviour
                 // index 0 is not a stop.
                 for (int i = 1; i < 16; i++)
                 {
-                    Material mat1 = TrainStopsMats[0];
-                    TrainStops[i].GetComponent<Renderer>().material = mat1;
-                    mat1 = TrainStopsMats2D[0];
-                    TrainStops2D[i].GetComponent<Renderer>().material = mat1;
+                    TrainStops[i].GetComponent<Renderer>().material = TrainStopsMats[0];
+                    TrainStops2D[i].GetComponent<Renderer>().material = TrainStopsMats2D[0];
                     TrainStops2D[i].gameObject.layer = 16;
                     TrainStops2D[i].GetComponent<Animator>().runtimeAnimatorController = null;
                     TrainStops_BuiltinMiniMap[i].GetComponent<bl_MiniMapItem>().Size = 0;
@@ -1646,10 +1638,8 @@ public class GameController : MonoBehaviour
                 StartCoroutine(Panel_AllPopupsCO(5,string.Empty));
                 for (int t = 0; t < 3; t++)
                 {
-                    Material mat3 = TrainStopsMats[1];
-                    TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = mat3;
-                    mat3 = TrainStopsMats2D[1];
-                    TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = mat3;
+                    TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats[1];
+                    TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats2D[1];
                     TrainStops2D[WantedTrainStops[t]].gameObject.layer = 17;
                     TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().Size = 15;
                     TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().OffScreen = true;
@@ -1840,10 +1830,8 @@ public class GameController : MonoBehaviour
             // one, or all fifteen once the engine has failed.
             for (int i = 1; i < 16; i++)
             {
-                Material mat1 = TrainStopsMats[0];
-                TrainStops[i].GetComponent<Renderer>().material = mat1;
-                mat1 = TrainStopsMats2D[0];
-                TrainStops2D[i].GetComponent<Renderer>().material = mat1;
+                TrainStops[i].GetComponent<Renderer>().material = TrainStopsMats[0];
+                TrainStops2D[i].GetComponent<Renderer>().material = TrainStopsMats2D[0];
                 TrainStops2D[i].gameObject.layer = 16;
                 TrainStops2D[i].GetComponent<Animator>().runtimeAnimatorController = null;
                 TrainStops_BuiltinMiniMap[i].GetComponent<bl_MiniMapItem>().Size = 0;
@@ -1855,10 +1843,8 @@ public class GameController : MonoBehaviour
             }
             for (int t = 0; t < 3; t++)
             {
-                Material mat3 = TrainStopsMats[1];
-                TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = mat3;
-                mat3 = TrainStopsMats2D[1];
-                TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = mat3;
+                TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats[1];
+                TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats2D[1];
                 TrainStops2D[WantedTrainStops[t]].gameObject.layer = 17;
                 TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().Size = 15;
                 TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().OffScreen = true;
@@ -3914,10 +3900,8 @@ public class GameController : MonoBehaviour
         // engine has failed.
         for (int i = 1; i < 16; i++)
         {
-            Material mat2 = TrainStopsMats[2];
-            TrainStops[i].GetComponent<Renderer>().material = mat2;
-            mat2 = TrainStopsMats2D[2];
-            TrainStops2D[i].GetComponent<Renderer>().material = mat2;
+            TrainStops[i].GetComponent<Renderer>().material = TrainStopsMats[2];
+            TrainStops2D[i].GetComponent<Renderer>().material = TrainStopsMats2D[2];
             TrainStops2D[i].gameObject.layer = 17;
             TrainStops_BuiltinMiniMap2[i].GetComponent<bl_MiniMapItem>().Size = 15;
             TrainStops_BuiltinMiniMap2[i].GetComponent<bl_MiniMapItem>().OffScreen = true;
@@ -3977,10 +3961,8 @@ public class GameController : MonoBehaviour
         Debug.Log("Stops: " + WantedTrainStops[0] + "(" + PassengersOnStops[0] + "), " + WantedTrainStops[1] + "(" + PassengersOnStops[1] + "), " + WantedTrainStops[2] + "(" + PassengersOnStops[2] + ")");
         // The destination highlight is cleared first, then all stops are wiped, then the new
         // pickups are marked.
-        Material mat1 = TrainStopsMats[0];
-        TrainStops[WantedTrainStop].GetComponent<Renderer>().material = mat1;
-        mat1 = TrainStopsMats2D[0];
-        TrainStops2D[WantedTrainStop].GetComponent<Renderer>().material = mat1;
+        TrainStops[WantedTrainStop].GetComponent<Renderer>().material = TrainStopsMats[0];
+        TrainStops2D[WantedTrainStop].GetComponent<Renderer>().material = TrainStopsMats2D[0];
         TrainStops2D[WantedTrainStop].gameObject.layer = 16;
         TrainStops2D[WantedTrainStop].GetComponent<Animator>().runtimeAnimatorController = null;
         TrainStops_BuiltinMiniMap[WantedTrainStop].GetComponent<bl_MiniMapItem>().Size = 0;
@@ -3991,10 +3973,8 @@ public class GameController : MonoBehaviour
         TrainStops_BuiltinMiniMap2[WantedTrainStop].GetComponent<bl_MiniMapItem>().OffScreenSize = 0;
         for (int i = 1; i < 16; i++)
         {
-            Material mat3 = TrainStopsMats[0];
-            TrainStops[i].GetComponent<Renderer>().material = mat3;
-            mat3 = TrainStopsMats2D[0];
-            TrainStops2D[i].GetComponent<Renderer>().material = mat3;
+            TrainStops[i].GetComponent<Renderer>().material = TrainStopsMats[0];
+            TrainStops2D[i].GetComponent<Renderer>().material = TrainStopsMats2D[0];
             TrainStops2D[i].gameObject.layer = 16;
             TrainStops2D[i].GetComponent<Animator>().runtimeAnimatorController = null;
             TrainStops_BuiltinMiniMap[i].GetComponent<bl_MiniMapItem>().Size = 0;
@@ -4006,11 +3986,9 @@ public class GameController : MonoBehaviour
         }
         for (int t = 0; t < 3; t++)
         {
-            Material mat2 = TrainStopsMats[1];
-            TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = mat2;
-            mat2 = TrainStopsMats2D[1];
+            TrainStops[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats[1];
             TrainStops2D[WantedTrainStops[t]].gameObject.layer = 17;
-            TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = mat2;
+            TrainStops2D[WantedTrainStops[t]].GetComponent<Renderer>().material = TrainStopsMats2D[1];
             TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().Size = 15;
             TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().OffScreen = true;
             TrainStops_BuiltinMiniMap[WantedTrainStops[t]].GetComponent<bl_MiniMapItem>().OffScreenSize = 10;
@@ -4136,8 +4114,7 @@ public class GameController : MonoBehaviour
             Vector3 V3InTrain = PGroup.transform.position;
             Vector3 V3InTrainTemp = V3InTrain;
             PGroup.SetActive(true);
-            Quaternion V3InTrainRotTemp = Quaternion.Euler(0f, -90f, 0f);
-            PGroup.transform.rotation = V3InTrainRotTemp;
+            PGroup.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
             for (int i = 0; i < 17; i++)
             {
                 yield return new WaitForSeconds(0.08f);
