@@ -190,8 +190,8 @@ public class GameController : MonoBehaviour
     public GameObject SliderV;
     public GameObject SliderHRotatingImg;
     private bool GameStop = false;
-    private float temp1;
-    private float temp2;
+    private float SpeedGap;
+    private float SpeedStep;
     private float WantedSpeed = 0f;
     private bool BrakeAlreadyApplied = false;
 
@@ -350,7 +350,7 @@ public class GameController : MonoBehaviour
 
     #region MiscVar
 
-    Quaternion DummyV3;
+    Quaternion SteeringImgRotation;
 
     #endregion
 
@@ -994,18 +994,18 @@ public class GameController : MonoBehaviour
                                     // 4, plus 0.05 reputation. Example: 4 patients on type 3 give
                                     // $48 and 0.2. The saved money and reputation change only when
                                     // the doors are opened.
-                                    float MinusTemp = 0, MinusTemp2 = 0;
+                                    float MoneyGotTemp = 0, ReputationIncreasedTemp = 0;
                                     for (int i = PassengersOnBoard; i > 0; i--)
                                     {
                                         if (CurrentMissionType == 1)
-                                            MinusTemp += 7f;
+                                            MoneyGotTemp += 7f;
                                         else if (CurrentMissionType == 2)
-                                            MinusTemp += 9f;
+                                            MoneyGotTemp += 9f;
                                         else if (CurrentMissionType == 3)
-                                            MinusTemp += 12f;
+                                            MoneyGotTemp += 12f;
                                         else if (CurrentMissionType == 4)
-                                            MinusTemp += 15f;
-                                        MinusTemp2 += 0.05f;
+                                            MoneyGotTemp += 15f;
+                                        ReputationIncreasedTemp += 0.05f;
                                     }
 
                                     if (TrainStopName.Substring(9, 2) == WantedTrainStopsTemp[0])
@@ -1015,7 +1015,7 @@ public class GameController : MonoBehaviour
                                     else if (TrainStopName.Substring(9, 2) == WantedTrainStopsTemp[2])
                                         PassengersOnBoard2 = PassengersOnStops[2];
 
-                                    StartCoroutine(OnTriggerStayCO(2,MinusTemp,MinusTemp2));
+                                    StartCoroutine(OnTriggerStayCO(2,MoneyGotTemp,ReputationIncreasedTemp));
                                 }
                                 else
                                 {
@@ -1032,18 +1032,18 @@ public class GameController : MonoBehaviour
                                         MoneyGot = 0;
                                         ReputationIncreased = 0;
 
-                                        float MinusTemp3 = 0, MinusTemp4 = 0;
+                                        float MoneyGotTemp = 0, ReputationIncreasedTemp = 0;
                                         for (int i = PassengersOnBoard; i > 0; i--)
                                         {
                                             if (CurrentMissionType == 1)
-                                                MinusTemp3 += 7f;
+                                                MoneyGotTemp += 7f;
                                             else if (CurrentMissionType == 2)
-                                                MinusTemp3 += 9f;
+                                                MoneyGotTemp += 9f;
                                             else if (CurrentMissionType == 3)
-                                                MinusTemp3 += 12f;
+                                                MoneyGotTemp += 12f;
                                             else if (CurrentMissionType == 4)
-                                                MinusTemp3 += 15f;
-                                            MinusTemp4 += 0.05f;
+                                                MoneyGotTemp += 15f;
+                                            ReputationIncreasedTemp += 0.05f;
                                         }
 
                                         if (TrainStopName.Substring(9, 2) == WantedTrainStopsTemp[0])
@@ -1053,7 +1053,7 @@ public class GameController : MonoBehaviour
                                         else if (TrainStopName.Substring(9, 2) == WantedTrainStopsTemp[2])
                                             PassengersOnBoard2 = PassengersOnStops[2];
 
-                                        StartCoroutine(OnTriggerStayCO(2, MinusTemp3, MinusTemp4));
+                                        StartCoroutine(OnTriggerStayCO(2, MoneyGotTemp, ReputationIncreasedTemp));
                                     }
                                     else
                                         Debug.Log("Train Stopped on WRONG Stop");
@@ -2241,41 +2241,41 @@ public class GameController : MonoBehaviour
             // Example: from 0 toward 30 the gap is 30, the step is 0.6, and the speed reads 0.6
             // after a quarter second. The next gap is 29.4, the step 0.59, and the speed rounds to
             // 1.2.
-            temp1 = (float)Math.Round(LocalWantedSpeed - moveRef.speed, 1);
-            if(temp1 < 0){
-                if(temp1*-1 > 10){
-                    temp2 = (float)Math.Round((temp1*-1) / 50, 2);
+            SpeedGap = (float)Math.Round(LocalWantedSpeed - moveRef.speed, 1);
+            if(SpeedGap < 0){
+                if(SpeedGap*-1 > 10){
+                    SpeedStep = (float)Math.Round((SpeedGap*-1) / 50, 2);
                 }
-                else if(temp1*-1 > 5 && temp1 * -1 <= 10){
-                    temp2 = (float)Math.Round((temp1*-1) / 30, 2);
+                else if(SpeedGap*-1 > 5 && SpeedGap * -1 <= 10){
+                    SpeedStep = (float)Math.Round((SpeedGap*-1) / 30, 2);
                 }
-                else if(temp1*-1 > 0 && temp1 * -1 <= 5){
-                    temp2 = (float)Math.Round((temp1 * -1) / 15, 2);
+                else if(SpeedGap*-1 > 0 && SpeedGap * -1 <= 5){
+                    SpeedStep = (float)Math.Round((SpeedGap * -1) / 15, 2);
                 }
             }else{
-                if (temp1 > 10){
-                    temp2 = (float)Math.Round(temp1 / 50, 2);
+                if (SpeedGap > 10){
+                    SpeedStep = (float)Math.Round(SpeedGap / 50, 2);
                 }
-                else if (temp1 > 5 && temp1 <= 10){
-                    temp2 = (float)Math.Round(temp1 / 30, 2);
+                else if (SpeedGap > 5 && SpeedGap <= 10){
+                    SpeedStep = (float)Math.Round(SpeedGap / 30, 2);
                 }
-                else if (temp1 > 0 && temp1 <= 5){
-                    temp2 = (float)Math.Round(temp1 / 15, 2);
+                else if (SpeedGap > 0 && SpeedGap <= 5){
+                    SpeedStep = (float)Math.Round(SpeedGap / 15, 2);
                 }
             }
-            if (temp1 < 0)
-                temp1 = temp1 * -1;
+            if (SpeedGap < 0)
+                SpeedGap = SpeedGap * -1;
             if(moveRef.speed > LocalWantedSpeed){
-                moveRef.ChangeSpeed((float)Math.Round(moveRef.speed - temp2, 1));
+                moveRef.ChangeSpeed((float)Math.Round(moveRef.speed - SpeedStep, 1));
             }else if(moveRef.speed < LocalWantedSpeed){
-                moveRef.ChangeSpeed((float)Math.Round(moveRef.speed + temp2, 1));
+                moveRef.ChangeSpeed((float)Math.Round(moveRef.speed + SpeedStep, 1));
             }
-            temp1 = moveRef.speed - LocalWantedSpeed;
-            if (temp1 < 0)
-                temp1 = temp1 * -1;
+            SpeedGap = moveRef.speed - LocalWantedSpeed;
+            if (SpeedGap < 0)
+                SpeedGap = SpeedGap * -1;
             // The chain ends once the speed is within 0.8 of the target. A target of 0 is then set
             // to exactly 0; otherwise the train could keep a leftover speed of up to 0.8.
-            if (temp1 > 0.8f)
+            if (SpeedGap > 0.8f)
             {
                 StartCoroutine(ChangeSpeedCO(LocalWantedSpeed));
             }
@@ -2295,43 +2295,43 @@ public class GameController : MonoBehaviour
     {
         yield return new WaitForSeconds(0.25f);
 
-        temp1 = (float)Math.Round(moveRef.speed, 1);
-        if (temp1 > 10)
+        SpeedGap = (float)Math.Round(moveRef.speed, 1);
+        if (SpeedGap > 10)
         {
-            temp2 = (float)Math.Round(temp1 / 8, 2);
+            SpeedStep = (float)Math.Round(SpeedGap / 8, 2);
         }
-        else if (temp1 > 5 && temp1 <= 10)
+        else if (SpeedGap > 5 && SpeedGap <= 10)
         {
-            temp2 = (float)Math.Round(temp1 / 5, 2);
+            SpeedStep = (float)Math.Round(SpeedGap / 5, 2);
         }
-        else if (temp1 > 2 && temp1 <= 5)
+        else if (SpeedGap > 2 && SpeedGap <= 5)
         {
-            temp2 = (float)Math.Round(temp1 / 2, 2);
+            SpeedStep = (float)Math.Round(SpeedGap / 2, 2);
         }
-        else if (temp1 > 0 && temp1 <= 2)
+        else if (SpeedGap > 0 && SpeedGap <= 2)
         {
-            temp2 = (float)Math.Round(temp1 / 1, 2);
+            SpeedStep = (float)Math.Round(SpeedGap / 1, 2);
         }
         if(moveRef.speed > 0){
-            if (moveRef.speed > temp2)
+            if (moveRef.speed > SpeedStep)
             {
-                moveRef.ChangeSpeed((float)Math.Round(moveRef.speed - temp2, 1));
+                moveRef.ChangeSpeed((float)Math.Round(moveRef.speed - SpeedStep, 1));
             }
             else
                 moveRef.ChangeSpeed(0);
         }
         else{
-            moveRef.ChangeSpeed((float)Math.Round(moveRef.speed + temp2, 1));
+            moveRef.ChangeSpeed((float)Math.Round(moveRef.speed + SpeedStep, 1));
         }
-        temp1 = moveRef.speed;
+        SpeedGap = moveRef.speed;
         // Braking repeats only while the throttle slider stays at 0. Moving the slider ends the
         // chain and hands control back to ChangeSpeed. At 0.8 or less the speed is set straight to
         // 0.
-        if (temp1 > 0.8f && SliderV.GetComponent<Slider>().value == 0)
+        if (SpeedGap > 0.8f && SliderV.GetComponent<Slider>().value == 0)
         {
             StartCoroutine(BrakePressedCO());
         }
-        else if (temp1 <= 0.8f && SliderV.GetComponent<Slider>().value == 0)
+        else if (SpeedGap <= 0.8f && SliderV.GetComponent<Slider>().value == 0)
         {
             moveRef.ChangeSpeed(0);
         }
@@ -2370,9 +2370,9 @@ public class GameController : MonoBehaviour
 
     public void ChangeDirection(float a)
     {
-        DummyV3 = SliderHRotatingImg.GetComponent<RectTransform>().localRotation;
-        DummyV3.z = -a;
-        SliderHRotatingImg.GetComponent<RectTransform>().localRotation = DummyV3;
+        SteeringImgRotation = SliderHRotatingImg.GetComponent<RectTransform>().localRotation;
+        SteeringImgRotation.z = -a;
+        SliderHRotatingImg.GetComponent<RectTransform>().localRotation = SteeringImgRotation;
     }
 
     public void Event0()
