@@ -24,7 +24,7 @@ public class Credits_SampleScript : MonoBehaviour
     {
         if(PlayerPrefs.GetInt("CREDITS") >= 7)
         {
-        Btn_Credits_TempGO = Instantiate(Btn_Credits, ParentUIElement.transform, false) as GameObject;
+        Btn_Credits_TempGO = Instantiate(Btn_Credits, ParentUIElement.transform, false);
         Btn_Credits_TempGO.GetComponent<Button>().onClick.AddListener(() => { Btn_Credits_Appear(); });
         }
         yield return new WaitForSeconds(5);
@@ -38,7 +38,7 @@ public class Credits_SampleScript : MonoBehaviour
     {
         // Only one panel is kept open, so the stored one is the one that its button closes.
         Destroy(Panel_Credits_TempGO);
-        Panel_Credits_TempGO = Instantiate(Panel_Credits, ParentUIElement.transform, false) as GameObject;
+        Panel_Credits_TempGO = Instantiate(Panel_Credits, ParentUIElement.transform, false);
         // The panel prefab's first child must hold the close Button.
         Panel_Credits_TempGO.transform.GetChild(0).GetComponent<Button>().onClick.AddListener(() => { Btn_Credits_Disappear(); });
     }

@@ -477,7 +477,7 @@ public class GameController : MonoBehaviour
         MiniMapLarge.GetComponent<Camera>().cullingMask &= ~(1 << 16);
         StartCoroutine(GameStart());
         StartCoroutine(RandomizeRainCO());
-        AdsGO = ((GoogleMobileAdsDemoScript)FindObjectOfType(typeof(GoogleMobileAdsDemoScript)));
+        AdsGO = FindObjectOfType<GoogleMobileAdsDemoScript>();
     }
 
     /// <summary>

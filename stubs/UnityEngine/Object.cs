@@ -28,16 +28,11 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
             foreach (GameObject go in EngineLoop.Objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
-                        if (type.IsInstanceOfType(c))
-                            return c;
+                        if (c is T found)
+                            return found;
             return null;
         }
 
