@@ -839,10 +839,10 @@ public class MainMenu : MonoBehaviour {
 	/// when the wait ends, not when the coroutine starts. If the train changed meanwhile, the
 	/// images of the new train are the ones hidden.
 	/// </summary>
-	IEnumerator MMTrainSelectionPanelsDisableCO(int a){
+	IEnumerator MMTrainSelectionPanelsDisableCO(int RPanelNum){
 		
 		yield return new WaitForSeconds(1f);
-		if(a == 1){
+		if(RPanelNum == 1){
 			RPanel1.SetActive(false);
 			switch(TrainSelected){
 				case 1:{
@@ -868,7 +868,7 @@ public class MainMenu : MonoBehaviour {
 			}
 		}
 		
-		else if(a == 2){
+		else if(RPanelNum == 2){
 			RPanel2.SetActive(false);
 			switch(TrainSelected){
 				case 1:{
@@ -894,7 +894,7 @@ public class MainMenu : MonoBehaviour {
 			}
 		}
 		
-		else if(a == 3){
+		else if(RPanelNum == 3){
 			RPanel3.SetActive(false);
 			switch(TrainSelected){
 				case 1:{
